@@ -120,6 +120,9 @@ namespace DORVERIX.ProjectCustomizationTool.Helpers
           {
             update.Update();
           }
+
+          // Unloaded so that the project, edited on disk, can be loaded again.
+          ProjectCollection.GlobalProjectCollection.UnloadProject(this.CurrentProject);
         }
 
         // Set even when disposing is false, so a second Dispose does nothing.

@@ -1,0 +1,4 @@
+using System.Reflection;
+
+[assembly: AssemblyTitle("Sample")]
+[assembly: AssemblyCompany("")]
