@@ -19,6 +19,11 @@ namespace DORVERIX.ProjectCustomizationTool.Tests
   public sealed class ToolTests : IDisposable
   {
     /// <summary>
+    /// The icon served at the icon source path.
+    /// </summary>
+    private static readonly byte[] Icon = { 0, 0, 1, 0 };
+
+    /// <summary>
     /// The copy of the test solution.
     /// </summary>
     private readonly string solution = Path.Combine(Path.GetTempPath(), "dorverix-" + Guid.NewGuid().ToString("N"));
@@ -358,11 +363,6 @@ namespace DORVERIX.ProjectCustomizationTool.Tests
       Assert.Contains("checkout", this.output.ToString());
       Assert.Equal("DORVERIX.Sample", this.Evaluate().GetPropertyValue("RootNamespace"));
     }
-
-    /// <summary>
-    /// The icon served at the icon source path.
-    /// </summary>
-    private static readonly byte[] Icon = { 0, 0, 1, 0 };
 
     /// <summary>
     /// Serves the icon once at the icon source path.
