@@ -46,9 +46,10 @@ namespace DORVERIX.ProjectCustomizationTool.Helpers
       var solutionFolder = Directory.GetParent(project.DirectoryPath).FullName;
       var settings = Settings.LoadDefaultSettings(new PhysicalFileSystem(solutionFolder), null, null);
       var repository = new PackageSourceProvider(settings).CreateAggregateRepository(PackageRepositoryFactory.Default, true);
-      var manager = new PackageManager(repository, PackagesPath(project));
+      var packagesPath = PackagesPath(project);
+      var manager = new PackageManager(repository, packagesPath);
 
-      logger.WriteLine(string.Format("Installing NuGet package '{0}' into {1}", packageId, PackagesPath(project)));
+      logger.WriteLine(string.Format("Installing NuGet package '{0}' into {1}", packageId, packagesPath));
       manager.InstallPackage(packageId);
       this.LocalRepository = manager.LocalRepository;
       var result = manager.LocalRepository.FindPackage(packageId);
