@@ -124,7 +124,7 @@ namespace DORVERIX.ProjectCustomizationTool.Tests
     }
 
     /// <summary>
-    /// AssemblySigner signs with a key pair that sn.exe writes into the deposit folder.
+    /// AssemblySigner signs with a key pair that sn.exe has written into the deposit folder and that is added to source control.
     /// </summary>
     [Fact]
     public void AssemblySignerSigns()
@@ -134,7 +134,9 @@ namespace DORVERIX.ProjectCustomizationTool.Tests
       var project = this.Evaluate();
       Assert.Equal("True", project.GetPropertyValue("SignAssembly"));
       Assert.Equal(Path.Combine("..", "Deposit", "Sample.snk"), project.GetPropertyValue("AssemblyOriginatorKeyFile"));
-      Assert.True(this.WaitForKeyFile().Length > 0);
+      var keyFile = new FileInfo(Path.Combine(this.solution, "Deposit", "Sample.snk"));
+      Assert.True(keyFile.Length > 0);
+      Assert.Contains("add: " + keyFile.FullName, this.output.ToString());
     }
 
     /// <summary>
@@ -258,7 +260,6 @@ namespace DORVERIX.ProjectCustomizationTool.Tests
       Assert.Equal("False", this.Evaluate("DebugWithoutCodeAnalysis").GetPropertyValue("RunCodeAnalysis"));
       Assert.Single(((VisualStudio.ConfigurationManager)project.ConfigurationManager).AddedRows);
       this.AssertLoggingReferenced();
-      this.WaitForKeyFile();
     }
 
     /// <summary>
@@ -440,22 +441,6 @@ namespace DORVERIX.ProjectCustomizationTool.Tests
     {
       var text = File.ReadAllText(this.ProjectPath).Replace("<OutputType>", "<ProjectTypeGuids>" + guids + "</ProjectTypeGuids><OutputType>");
       File.WriteAllText(this.ProjectPath, text);
-    }
-
-    /// <summary>
-    /// Waits for sn.exe to write the key file.
-    /// </summary>
-    /// <returns>The key file.</returns>
-    private FileInfo WaitForKeyFile()
-    {
-      var file = new FileInfo(Path.Combine(this.solution, "Deposit", "Sample.snk"));
-      for (var tries = 0; tries < 300 && !(file.Exists && file.Length > 0); tries++)
-      {
-        System.Threading.Thread.Sleep(100);
-        file.Refresh();
-      }
-
-      return file;
     }
 
     /// <summary>

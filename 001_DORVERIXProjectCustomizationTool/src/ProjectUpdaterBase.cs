@@ -53,9 +53,7 @@ namespace DORVERIX.ProjectCustomizationTool
       IList<ProjectItem> result = null;
 
       // Check if the item already exists.
-      var items = this.CurrentProject.GetItems(itemType);
-      // Any existing item of this type, whatever its include, blocks the add; the check is per
-      // item type, not per path.
+      var items = this.CurrentProject.GetItems(itemType).Where(x => string.Equals(x.UnevaluatedInclude, unevaluatedInclude));
       if (items == null
         || items.Count() <= 0)
       {

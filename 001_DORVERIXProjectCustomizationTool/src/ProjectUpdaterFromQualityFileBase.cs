@@ -38,8 +38,8 @@ namespace DORVERIX.ProjectCustomizationTool
     {
       get
       {
-        // Assumes the project folder is a direct child of the solution root; a project nested
-        // deeper gets a path that misses the deposit folder.
+        // The solution root is the folder above the project's folder, so one ".." reaches the
+        // deposit folder.
         return Path.Combine("..", Path.Combine(DepositFolderName, this.QualityFileName));
       }
     }

@@ -60,7 +60,7 @@ namespace DORVERIX.ProjectCustomizationTool.Helpers
       if (result == null)
       {
         this.logger.WriteLine(string.Format("Adding property group for configuration '{0}'", configuration));
-        result = new XElement(XName.Get(Resources.PropertyGroupProjectElement), new XAttribute("Condition", condition));
+        result = new XElement(this.document.Root.Name.Namespace + Resources.PropertyGroupProjectElement, new XAttribute("Condition", condition));
         groups.Last().AddAfterSelf(result);
       }
 
@@ -68,16 +68,10 @@ namespace DORVERIX.ProjectCustomizationTool.Helpers
     }
 
     /// <summary>
-    /// Saves the project file, with the added elements in the project's namespace.
+    /// Saves the project file.
     /// </summary>
     public void Dispose()
     {
-      var projectNamespace = this.document.Root.Name.Namespace;
-      foreach (var element in this.document.Root.Descendants().Where(element => element.Name.Namespace == XNamespace.None))
-      {
-        element.Name = projectNamespace + element.Name.LocalName;
-      }
-
       this.logger.WriteLine(string.Format("Saving {0}", this.path));
       this.document.Save(this.path);
     }

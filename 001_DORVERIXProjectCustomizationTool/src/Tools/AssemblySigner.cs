@@ -82,9 +82,11 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
 
       this.Monitor.Logger.WriteLine(string.Format("Generating strong named file {0}", this.QualityFileFullPath));
 
-      // The process is started without waiting for it, so the key file may not exist yet when the
-      // project is updated and saved.
-      Process.Start(PathToSnExe, arguments);
+      // Waits for sn.exe, so the key file exists when it is added to source control and referenced.
+      using (var process = Process.Start(PathToSnExe, arguments))
+      {
+        process.WaitForExit();
+      }
     }
 
     /// <summary>

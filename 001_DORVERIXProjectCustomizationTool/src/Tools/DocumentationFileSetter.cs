@@ -49,7 +49,7 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
 
           if (documentationFile == null)
           {
-            documentationFile = new XElement(XName.Get(Resources.DocumentationFileProjectProperty));
+            documentationFile = new XElement(releaseConfiguration.Name.Namespace + Resources.DocumentationFileProjectProperty);
             releaseConfiguration.Add(documentationFile);
           }
 

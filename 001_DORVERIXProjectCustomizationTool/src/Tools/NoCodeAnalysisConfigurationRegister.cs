@@ -32,7 +32,7 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
         var styleCopEnabled = newConfig.Elements().Where(element => string.Equals(element.Name.LocalName, Resources.StyleCopEnabledProjectProperty)).FirstOrDefault();
         if (styleCopEnabled == null)
         {
-          styleCopEnabled = new XElement(XName.Get(Resources.StyleCopEnabledProjectProperty));
+          styleCopEnabled = new XElement(newConfig.Name.Namespace + Resources.StyleCopEnabledProjectProperty);
           newConfig.Add(styleCopEnabled);
         }
         // Writes "False"; MSBuild compares such values case-insensitively.
@@ -42,7 +42,7 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
         var codeanalysisEnabled = newConfig.Elements().Where(element => string.Equals(element.Name.LocalName, Resources.RunCodeAnalysisProjectProperty)).FirstOrDefault();
         if (codeanalysisEnabled == null)
         {
-          codeanalysisEnabled = new XElement(XName.Get(Resources.RunCodeAnalysisProjectProperty));
+          codeanalysisEnabled = new XElement(newConfig.Name.Namespace + Resources.RunCodeAnalysisProjectProperty);
           newConfig.Add(codeanalysisEnabled);
         }
         codeanalysisEnabled.Value = false.ToString();

@@ -24,13 +24,16 @@ namespace DORVERIX.ToolBox.Reflection
         public static IEnumerable<PropertyInfo> GetProperties<T>()
         {
             Type type = typeof(T);
-            if (!values.ContainsKey(type))
+            lock (values)
             {
-                // Type.GetProperties returns only public instance and static properties, including
-                // inherited ones.
-                values.Add(type, type.GetProperties());
+                if (!values.ContainsKey(type))
+                {
+                    // Type.GetProperties returns only public instance and static properties, including
+                    // inherited ones.
+                    values.Add(type, type.GetProperties());
+                }
+                return values[type];
             }
-            return values[type];
         }
     }
 }
