@@ -73,8 +73,7 @@ namespace DORVERIX.ToolBox.IO
             else
             {
                 // For from "C:\a\b\c" and to "C:\a\d": the common prefix is two segments, one ".."
-                // is added for "c" and "d" is appended, giving "..\..\d"... corrected count:
-                // segments after the prefix in from are "b","c", so the result is "..\..\d".
+                // is added for each of "b" and "c", and "d" is appended, giving "..\..\d".
                 string relativePath = string.Empty;
 
                 // Each remaining segment of from adds one "..". Combining with an empty string on
