@@ -49,9 +49,12 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
       }
     }
 
+    /// <summary>
+    /// Adds the configuration to the solution through the IDE.
+    /// </summary>
     void IEnvDteUpdate.Update()
     {
-this.Monitor.Logger.WriteLine(string.Format("Trying add configuration '{0}' to solution.", Resources.DebugWithoutCodeAnalysisConfigurationName));
+      this.Monitor.Logger.WriteLine(string.Format("Trying add configuration '{0}' to solution.", Resources.DebugWithoutCodeAnalysisConfigurationName));
       // The new configuration copies its settings from Debug; the last argument also creates it in
       // the solution configurations. Adding a name that already exists may throw, which the
       // monitor's dispose does not catch.
