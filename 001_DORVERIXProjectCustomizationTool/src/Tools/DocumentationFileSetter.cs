@@ -31,7 +31,7 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
       {
         // The release property group is expected to exist; its OutputPath is read below without a
         // null check.
-        var releaseConfiguration = monitor.GetConditionnedProperty(Resources.ReleaseProjectProperty);
+        var releaseConfiguration = monitor.GetConditionnedProperty(Resources.ReleaseConfigurationName);
         var documentationFile = releaseConfiguration.Elements().Where(element => string.Equals(element.Name.LocalName, Resources.DocumentationFileProjectProperty)).FirstOrDefault();
 
         // Test projects have their documentation file removed rather than set.
@@ -39,13 +39,13 @@ namespace DORVERIX.ProjectCustomizationTool.Tools
         {
           if (documentationFile != null)
           {
-            this.Monitor.Logger.WriteLine(string.Format("Removing documentation in configuration '{0}'", Resources.ReleaseProjectProperty));
+            this.Monitor.Logger.WriteLine(string.Format("Removing documentation in configuration '{0}'", Resources.ReleaseConfigurationName));
             documentationFile.Remove();
           }
         }
         else
         {          
-          this.Monitor.Logger.WriteLine(string.Format("Declaring documentation in configuration '{0}'", Resources.ReleaseProjectProperty));
+          this.Monitor.Logger.WriteLine(string.Format("Declaring documentation in configuration '{0}'", Resources.ReleaseConfigurationName));
 
           if (documentationFile == null)
           {
