@@ -96,17 +96,17 @@ namespace DORVERIX.ProjectCustomizationTool
       IList<ProjectItem> result = null;
 
       // Check if the item already exists.
-      var itemType = assembly.ShortName();
+      var shortName = assembly.ShortName();
       // Only a reference whose include text matches the short name exactly, with ordinal case,
       // counts as already present.
-      var items = this.CurrentProject.GetItems(ProjectCustomizationTool.Properties.Resources.ReferenceProjectItemType).Where(x => string.Equals(x.UnevaluatedInclude, itemType));
+      var items = this.CurrentProject.GetItems(ProjectCustomizationTool.Properties.Resources.ReferenceProjectItemType).Where(x => string.Equals(x.UnevaluatedInclude, shortName));
       if (items == null
         || items.Count() <= 0)
       {
-        this.Monitor.Logger.WriteLine(string.Format("Adding reference to '{0}'", itemType));
+        this.Monitor.Logger.WriteLine(string.Format("Adding reference to '{0}'", shortName));
         // The reference include is the assembly short name; the HintPath below points the build at
         // the package copy.
-        result = this.CurrentProject.AddItem(ProjectCustomizationTool.Properties.Resources.ReferenceProjectItemType, itemType);
+        result = this.CurrentProject.AddItem(ProjectCustomizationTool.Properties.Resources.ReferenceProjectItemType, shortName);
 
         // Sets the HintPath metadata.
         var value = PathHelper.BuildRelative(Directory.GetParent(this.CurrentProject.FullPath).FullName, assembly.GetFullPath(this.CurrentProject, package));
